@@ -7,6 +7,7 @@ using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityStandardAssets.Utility;
 
 public static class Game
 {
@@ -190,6 +191,7 @@ public static class Game
     {
         Objects.Clear();
         var ball = Ball("Pinball", -1.129f, 0.9551983f, -1.722406f);
+        var extraBalls = new[] { 2, 3, 4 }.Select(i => Ball("Pinball" + i, i - 3, 0, 2, active: false)).ToArray();
 
         var dolly = Make("Dolly").AddComponent<Dolly>();
         dolly.target = ball.transform;
@@ -292,7 +294,7 @@ public static class Game
 
         var end = Trigger("EndTrigger", 0, 0, 6).AddComponent<EndGameTrig>();
         end.endBlimpAnim = new[] { Anim(Make("EndBlimp"), "HindenburgExplode"), vignetteAnim };
-        end.pinballs = new[] { ball };
+        end.pinballs = extraBalls.Prepend(ball).ToArray();
         end.cams = new[] { mainCamera, endCamera };
 
         var horse = Make("Horse", null, 40, 0, 0).AddComponent<HorseStart>();
@@ -323,5 +325,63 @@ public static class Game
         var wheelController = wheel.AddComponent<ExampleWheelController>();
         wheelController.acceleration = 200;
         wheelController.motionVectorRenderer = Paint<Renderer>(wheel);
+
+        var hum = Trigger("HumListener", 0, 0, -2).AddComponent<HumListener>();
+        var notes = Make("NotesPrompt", active: false);
+        var highNote = Sound(Make("HighNote"), "HighNote", 5, loop: true);
+        var originalMusic = Sound(Make("OriginalMusic"), "OriginalTheme", 30);
+        hum.rendNotes = Enumerable.Range(0, 5).Select(i => Paint<Renderer>(Make("Note" + i))).ToArray();
+        hum.musicSources = new[] { highNote, originalMusic, Sound(Make("DavinciMusic"), "DavinciTheme", 20) };
+        var davinci = Make("Davinci");
+        hum.instance4Anim = Anim(davinci, "DavinciEnter");
+        var turning = davinci.AddComponent<AutoMoveAndRotate>();
+        turning.degreesPerSecond = new Vector3(0, 90, 0);
+        turning.enabled = false;
+        hum.autoMoveNRotate = turning;
+        hum.dollyScript = dolly;
+        hum.otherBalls = extraBalls;
+        hum.notesAnim = Anim(notes, "ProgAirExit");
+        hum.slowScript = slowmo;
+        hum.tempBumpersAnim = tempBumpers;
+
+        var crate = Trigger("HotAir", 2, 0, 0);
+        Sound(crate, "CrateHit", .5f);
+        var hotAir = crate.AddComponent<HotAir>();
+        hotAir.animals = new[] { Make("Sheep"), Make("Duck"), Make("Rooster") };
+        hotAir.hotAirAnim = Anim(Make("Balloon"), "SheepEnter", "DuckEnter", "RoosterEnter", "HotAirTakeOff");
+        hotAir.cageAnim = Anim(Make("Crate"), "CrateShake");
+        var labels = Make("Labels", active: false);
+        hotAir.labelAnim = Anim(labels, "ProgAirEnter");
+        hotAir.progLabel = new[] { "SheepLabel", "DuckLabel", "RoosterLabel" }.Select(name =>
+        {
+            var label = Make(name, labels).AddComponent<TextMesh>();
+            label.color = Color.grey;
+            return label;
+        }).ToArray();
+        hotAir.droneSources = Enumerable.Range(1, 3).Select(i => Sound(Make("Drone" + i), "Drone" + i, 20, loop: true)).ToArray();
+        hotAir.backMusicSource = new[] { Sound(Make("BackMusic"), "BackingTrack", 60, loop: true, awake: true), highNote, originalMusic };
+        hotAir.myNotes = notes;
+        hotAir.myHum = hum;
+        hotAir.vinylMusic = vinyl;
+        hotAir.tempBumpers = tempBumpers;
+
+        for (int i = 1; i <= 4; i++)
+        {
+            var note = SoundTrigger("HumTrigger" + i, i - 2.5f, -2.5f, "Hum" + i);
+            note.sendsHum = true;
+            note.myHumNum = i;
+            note.myHumListen = hum;
+        }
+        SoundTrigger("BottomTrigger", 0, -3.5f, "SlideUp", "SlideDown").bottomTrig = true;
+        SoundTrigger("WaterPlane", 0, 0, "Splash1", "Splash2", "Splash3").waterPlane = true;
+    }
+
+    static SoundTrig SoundTrigger(string name, float x, float z, params string[] clips)
+    {
+        var trigger = Trigger(name, x, 0, z).AddComponent<SoundTrig>();
+        trigger.source = Sound(trigger.gameObject, null);
+        trigger.slideClips = clips.Select(clip => Clip(clip, .5f)).ToArray();
+        trigger.bottomTrig = false;
+        return trigger;
     }
 }

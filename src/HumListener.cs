@@ -125,6 +125,7 @@ public class HumListener : MonoBehaviour {
     /// </summary>
     IEnumerator SpawnBalls() {
         slowScript.SetDavinci();
+        tempBumpersAnim["TempBumpersRaise"].speed = 1f; //HotAir lowered them by playing this backwards
         tempBumpersAnim.Play("TempBumpersRaise");
         for(int i = 0; i < 3; i++) {
             yield return new WaitForSeconds(3.899f); //this is 0.5 from the end of the first notes
