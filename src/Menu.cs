@@ -36,9 +36,6 @@ public class Menu : MonoBehaviour {
     }
     private void Update() {
         Cursor.visible = false;
-        if (Input.GetKeyDown(KeyCode.Escape)) {//if esc is pressed once, count time between it and the next press
-            countTime = true;
-        }
         if (countTime) {
             timeSinceLastEsc += Time.deltaTime;
             if(timeSinceLastEsc > .4f) {//more than x seconds no press
@@ -46,7 +43,10 @@ public class Menu : MonoBehaviour {
                 countTime = false;
             } else if (Input.GetKeyDown(KeyCode.Escape)) {
                 Application.Quit();
-            }//since it's placed afterwards, this will only trigger on second call
+            }//the first press only starts the count below, so this will only trigger on second call
+        }
+        if (Input.GetKeyDown(KeyCode.Escape)) {//if esc is pressed once, count time between it and the next press
+            countTime = true;
         }
         // speed is used as the Y angle, so this is the angular distance left to ±180; at speed 170
         // it is 10.

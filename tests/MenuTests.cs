@@ -27,4 +27,14 @@ public class MenuTests
         Assert.InRange(y, -170, -20);
         Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
     }
+
+    [Fact]
+    public void EscapeQuitsOnlyOnASecondPressWithinFourTenthsOfASecond()
+    {
+        Play.Start(0);
+        Play.Run("down Escape", "wait 0.1", "up Escape", "wait 0.4", "down Escape", "wait 0.1", "up Escape");
+        Assert.False(Engine.Quit);
+        Play.Run("wait 0.1", "down Escape", "wait 0.1");
+        Assert.True(Engine.Quit);
+    }
 }
