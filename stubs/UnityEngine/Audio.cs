@@ -32,16 +32,18 @@ namespace UnityEngine
             if (pitch >= 0)
                 head = 0;
             isPlaying = true;
-            Engine.Print($"{gameObject.name} plays {clip.name} (pitch {pitch:0.###}, volume {volume:0.###})");
+            Tell("plays");
         }
 
         public void Stop()
         {
             if (isPlaying)
-                Engine.Print($"{gameObject.name} stops {clip.name}");
+                Tell("stops");
             isPlaying = false;
             head = 0;
         }
+
+        void Tell(string what) => Engine.Print($"{gameObject.name} {what} {clip.name} (pitch {pitch:0.###}, volume {volume:0.###})");
 
         internal void Advance(float seconds)
         {
