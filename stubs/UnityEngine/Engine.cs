@@ -89,9 +89,9 @@ namespace UnityEngine
                 if (!routines[i].done && routines[i].frame < frame && Time.time >= routines[i].until)
                     Step(routines[i]);
             routines.RemoveAll(r => r.done);
-            foreach (var o in objects.ToArray())
+            foreach (var o in objects)
                 if (o.activeInHierarchy)
-                    foreach (var c in o.components.ToArray())
+                    foreach (var c in o.components)
                         if (c is AudioSource source)
                             source.Advance(seconds);
                         else if (c is Animation animation)

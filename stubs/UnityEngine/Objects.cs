@@ -66,7 +66,7 @@ namespace UnityEngine
             foreach (var source in GetComponents<AudioSource>())
                 if (source.playOnAwake && source.enabled)
                     source.Play();
-            foreach (var child in transform.children.ToArray())
+            foreach (var child in transform.children)
                 child.gameObject.Awaken();
         }
 
