@@ -69,7 +69,7 @@ public class BumperListener : MonoBehaviour
                     noteStart = true;//Set planes already started event to true
                 }
                 //Multipurpose time events
-                Color emissionColorO = Color.Lerp (Color.black, Color.grey, (Time.time)/3); //Brighten bumper icon
+                Color emissionColorO = Color.Lerp (Color.black, Color.grey, (Time.time - startTime)/3); //Brighten bumper icon
                 dispSprite.sharedMaterial.SetColor("_EmissionColor",emissionColorO); //Update bumper icon
                 // Lerp clamps t to 0..1. fracJ reaches 1 when distCovered is 15, i.e. 7.5 s after
                 // take-off, and then the rotation holds at 90.
@@ -179,6 +179,7 @@ public class BumperListener : MonoBehaviour
         if(!amtReached){ //do not register if max already reached
             hitAmt += 0.2f; //Add to bump amount
             shaking = true; //Shake plane propellers
+            shakeTimer = 0.1f; //each hit shakes for the full time
             PlaySound(); // Play sound
             speed += 75f; // add to propeller speed
             planeSource.volume += 0.2f; // add to plane engine volume

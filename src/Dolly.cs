@@ -9,6 +9,8 @@ public class Dolly : MonoBehaviour
 
 	private Vector3 vel = Vector3.zero;
 
+	private Vector3 scaleVel = Vector3.zero; //the scale eases on its own, apart from the position
+
 	private Camera cam;
 
 	/// <summary>
@@ -51,7 +53,7 @@ public class Dolly : MonoBehaviour
 			dist = Mathf.Clamp (dist, 0.025f, 1.0f); //clamp the distance based on screen size plus one
 
 			//Set the Z scale of the dolly to the calculated distance from the target, smoothed over frames
-			transform.localScale = Vector3.SmoothDamp (transform.localScale, new Vector3 (1f, 1f, dist), ref vel, dampTime);
+			transform.localScale = Vector3.SmoothDamp (transform.localScale, new Vector3 (1f, 1f, dist), ref scaleVel, dampTime);
 		} else if (inOutLane){ //Entering or leaving a lane
 			Vector3 destination = new Vector3(0f,0f,0f); //send back to the center
 			// Using Time.deltaTime as the lerp factor closes a fixed fraction of the gap each

@@ -70,7 +70,7 @@ public class Menu : MonoBehaviour {
             selectTimer += Time.deltaTime;
             // Needs over a second of settling and under one degree off target before the zoom
             // starts.
-            if (selectTimer > 1 && distToTarg < 1) {//if the selection time is over a second and it's really close (the right dist) load stuff
+            if (selectTimer > 1 && Mathf.Abs(distToTarg) < 1) {//if the selection time is over a second and it's really close (the right dist) load stuff
                 if (!started) {
                     startTime = Time.time;
                     started = true;

@@ -83,6 +83,7 @@ public class RestartTrig : MonoBehaviour {
             pinballRigid.isKinematic = true;
             pinballObj.transform.position = new Vector3(0, 0, 10);
             davinciCheck = true;
+            doOnceIn = doOnceTempBounds = false; //each later phase reverses the bumpers and returns the ball again
             inside = true;
         }
     }

@@ -88,7 +88,7 @@ public class TableTests
         Assert.InRange(engine.volume, 0.05f, 0.1f);
         var propeller = Play.Object("Propeller1").transform;
         var turn = propeller.localEulerAngles.z;
-        Play.Run("enter Bumper1", "wait 0.1");
+        Play.Run("enter Bumper1", "wait 0.2");
         Assert.Equal("Meter1", Play.Get<AudioSource>("BumperListener").clip.name);
         Assert.Equal(0.9f, Play.Get<AudioSource>("BumperListener").pitch);
         Assert.Equal("Phase1", meter.mainTexture.name);
@@ -118,11 +118,13 @@ public class TableTests
     public void DollyCentresTheBallAndEasesHomeWhileOut()
     {
         Play.Start(1);
-        Play.Run("move Pinball 0.3 0.2 0.5", "wait 10");
+        Play.Run("move Pinball 0.3 0.2 0.5", "wait 1");
         var view = Play.Get<Camera>("MainCamera").WorldToViewportPoint(Position("Pinball"));
         Assert.InRange(view.x, 0.49f, 0.51f);
         Assert.InRange(view.y, 0.49f, 0.51f);
-        Assert.InRange(Play.Object("Dolly").transform.localScale.z, 0.35f, 0.37f);
+        var scale = Play.Object("Dolly").transform.localScale;
+        Assert.True(scale.x == 1 && scale.y == 1, $"{scale}");
+        Assert.InRange(scale.z, 0.35f, 0.37f);
         Play.Run("enter Drain", "wait 4");
         Assert.True(Position("Dolly").magnitude < 0.05f);
         Assert.InRange(Play.Object("Dolly").transform.localScale.z, 0.97f, 1f);
