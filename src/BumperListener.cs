@@ -28,7 +28,6 @@ public class BumperListener : MonoBehaviour
     public AudioSource[] musicSources; //List of background audio sources
     private bool endMusicStarted; //End music started yet?
     public GameObject[] arrowObj; //Upside-down arrows under overlay
-    public BumperListener(){}
     void Start(){
         // Writing to sharedMaterial changes the material asset itself, so every renderer sharing
         // it sees the new colour and texture.

@@ -12,8 +12,6 @@ public class EndGameTrig : MonoBehaviour
 
 	public GameObject[] cams; //Array of gameplay and ending cameras
 
-	public EndGameTrig(){}
-
 	void OnTriggerEnter(Collider other){
 		//Enter only for pinball-tagged entries upon gameplay over
 		if(other.CompareTag("Pinball") && !gameIsOver){
