@@ -8,7 +8,7 @@ using UnityEngine.SceneManagement;
 public class Menu : MonoBehaviour {
     private float timeSinceLastEsc;
     private bool countTime;
-    private float speed = 5f;
+    private float angle = 5f;
     private float timeRolloff;
     private AudioSource ambientSource;
     private bool movedLeft;
@@ -48,24 +48,23 @@ public class Menu : MonoBehaviour {
         if (Input.GetKeyDown(KeyCode.Escape)) {//if esc is pressed once, count time between it and the next press
             countTime = true;
         }
-        // speed is used as the Y angle, so this is the angular distance left to ±180; at speed 170
-        // it is 10.
-        distToTarg = 180 - Mathf.Abs(speed);
-        transform.localEulerAngles = new Vector3(0, speed);//rotates irrelevant of all following stuff
-        if(timeRolloff > 0) {//if time remains for rolloff, it adds to the speed, getting faster and faster over the rolloff time
+        // The angular distance left to ±180; at angle 170 it is 10.
+        distToTarg = 180 - Mathf.Abs(angle);
+        transform.localEulerAngles = new Vector3(0, angle);//rotates irrelevant of all following stuff
+        if(timeRolloff > 0) {//if time remains for rolloff, it adds to the angle, getting faster and faster over the rolloff time
             if (movedLeft) {
-                speed += acc * Time.deltaTime;
+                angle += acc * Time.deltaTime;
             } else {
-                speed -= acc * Time.deltaTime;
+                angle -= acc * Time.deltaTime;
             }
         }
         // Exact zero relies on the release branch clamping timeRolloff to 0; while any rolloff
         // remains the snap and zoom stay off.
         if(distToTarg < 20 && timeRolloff == 0) {//if angular distance THEN rolloff is over THEN do this stuff
             if (movedLeft) {
-                speed = Mathf.MoveTowards(speed, 180, Time.deltaTime*10);//increment speed towards 180 degrees, slowly but surely
+                angle = Mathf.MoveTowards(angle, 180, Time.deltaTime*10);//increment angle towards 180 degrees, slowly but surely
             } else {
-                speed = Mathf.MoveTowards(speed, -180, Time.deltaTime*10);//increment speed towards -180 degrees, slowly but surely
+                angle = Mathf.MoveTowards(angle, -180, Time.deltaTime*10);//increment angle towards -180 degrees, slowly but surely
             }//this is done for the purpose of it not exceeding min/max
             selectTimer += Time.deltaTime;
             // Needs over a second of settling and under one degree off target before the zoom
