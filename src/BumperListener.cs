@@ -125,9 +125,9 @@ public class BumperListener : MonoBehaviour
         dispSprite.sharedMaterial.mainTexture=phases[curPhase]; // update graphics
     }//End ChangePhase
     void PlaySound(){
-        // registerBump adds before calling this, so the first bump sees 0.2 and plays Clips[0] at
-        // pitch 1.0. Clips needs at least 4 entries, and a value outside every band replays the
-        // previous clip.
+        // registerBump adds before calling this. The float 0.2f is just above the double .2, so
+        // the first bump plays Clips[1] at pitch 0.9. Clips needs at least 4 entries, and a value
+        // outside every band replays the previous clip.
         if(hitAmt>0 && hitAmt <=.2){
             Source.clip=Clips[0];
             Source.pitch = 1.0f;
