@@ -68,8 +68,8 @@ public class BumperListener : MonoBehaviour
                     noteStart = true;//Set planes already started event to true
                 }
                 //Multipurpose time events
-                Color emissionColorO = Color.Lerp (Color.black, Color.grey, (Time.time - startTime)/3); //Brighten bumper icon
-                dispSprite.sharedMaterial.SetColor("_EmissionColor",emissionColorO); //Update bumper icon
+                Color emissionColor = Color.Lerp (Color.black, Color.grey, (Time.time - startTime)/3); //Brighten bumper icon
+                dispSprite.sharedMaterial.SetColor("_EmissionColor",emissionColor); //Update bumper icon
                 // Lerp clamps t to 0..1. fracJ reaches 1 when distCovered is 15, i.e. 7.5 s after
                 // take-off, and then the rotation holds at 90.
                 float distCovered = (Time.time - startTime)*2f; //Time-constrained movement speed
